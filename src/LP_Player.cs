@@ -85,7 +85,7 @@ public class LP_Player : MonoBehaviour {
 				// diameter.
 				distance -= (this.transform.localScale.x /2) + (cube.transform.localScale.x/2);
 				
-				if (distance < 0){
+				if (distance <= 0){
 					// Overlap would give a negative or zero divisor below; 0.1 caps the per-frame
 					// score at 10 times baseScore.
 					distance = 0.1f;
@@ -120,7 +120,7 @@ public class LP_Player : MonoBehaviour {
 			// Whole increments pick the aura sprite and audio step (capped at 5); the remainder is
 			// passed to the audio as the fraction between steps.
 			speedSteps = Mathf.FloorToInt(addedSpeed / speedIncrements);
-			speedRemainder = addedSpeed % speedIncrements;
+			speedRemainder = (addedSpeed % speedIncrements) / speedIncrements;
 			lastCalculatedSpeed = currentCubeSpeed;
 			ChangedSpriteBasedOnSpeed(Mathf.Clamp(speedSteps, 0, 5));
 			SpinPlayer();
