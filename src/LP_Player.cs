@@ -85,7 +85,7 @@ public class LP_Player : MonoBehaviour {
 				// diameter.
 				distance -= (this.transform.localScale.x /2) + (cube.transform.localScale.x/2);
 				
-				if (distance <= 0){
+				if (distance < 0.1f){
 					// Overlap would give a negative or zero divisor below; 0.1 caps the per-frame
 					// score at 10 times baseScore.
 					distance = 0.1f;
@@ -107,6 +107,7 @@ public class LP_Player : MonoBehaviour {
 				if (Vector2.Distance((Vector2)this.transform.position, (Vector2)cube.transform.position) < ((this.transform.localScale.x /2) +0.2f)) {
 					DestroyGameObject();
 					cubes.Clear();
+					break;
 				}
 			}
 		}

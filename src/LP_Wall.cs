@@ -29,7 +29,7 @@ public class LP_Wall : MonoBehaviour {
 		// M key starts a move by hand, under the same guard as StartMovingWall.
 		if (Input.GetKeyDown(KeyCode.M) && canStartSequence){
 			canStartSequence = false;
-			StartCoroutine(StartSequence());
+			StartCoroutine("StartSequence");
 		}
 	}
 	
@@ -86,7 +86,7 @@ public class LP_Wall : MonoBehaviour {
 
 	public void ResetPosition(){
 		FinishedMyStuff();
-		// The outer StartSequence coroutine is not stopped here.
+		StopCoroutine("StartSequence");
 		StopCoroutine("MoveTowards");
 		this.transform.position = originalPosition;
 	}
