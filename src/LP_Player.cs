@@ -80,7 +80,7 @@ public class LP_Player : MonoBehaviour {
 		if (gameManager.gameState == LP_GameManager.GameState.inGame){
 		if (cubeManager.cubeObjects.Count > 0){
 			foreach (GameObject cube in cubeManager.cubeObjects){
-				distance = (Vector2.Distance((Vector2)this.transform.position, (Vector2)cube.transform.position));
+				distance = (Vector2.Distance(this.transform.position, cube.transform.position));
 				// Edge-to-edge gap: centre distance minus both half widths, taking x scale as
 				// diameter.
 				distance -= (this.transform.localScale.x /2) + (cube.transform.localScale.x/2);
@@ -104,7 +104,7 @@ public class LP_Player : MonoBehaviour {
 				}
 				// Contact uses the raw centre distance against the player's half width plus 0.2,
 				// not the gap above.
-				if (Vector2.Distance((Vector2)this.transform.position, (Vector2)cube.transform.position) < ((this.transform.localScale.x /2) +0.2f)) {
+				if (Vector2.Distance(this.transform.position, cube.transform.position) < ((this.transform.localScale.x /2) +0.2f)) {
 					DestroyGameObject();
 					cubes.Clear();
 					break;

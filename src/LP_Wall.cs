@@ -41,7 +41,7 @@ public class LP_Wall : MonoBehaviour {
 	}
 	
 	public IEnumerator StartSequence(){
-		Vector2 previousPosition = (Vector2)gameObject.transform.position;
+		Vector2 previousPosition = gameObject.transform.position;
 		switch(direction){
 		case Direction.upAndDown:
 			// Random target lies between the current position and maximumValue, either side.
@@ -68,7 +68,7 @@ public class LP_Wall : MonoBehaviour {
 				if ((Vector2)this.transform.position != _position){
 					// Moves at one unit per second; the exact equality test ends once MoveTowards
 					// lands on the target.
-					this.transform.position = Vector2.MoveTowards((Vector2)this.transform.position, _position, Time.deltaTime);
+					this.transform.position = Vector2.MoveTowards(this.transform.position, _position, Time.deltaTime);
 				}
 				else{
 					yield break;

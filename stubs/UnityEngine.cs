@@ -125,7 +125,7 @@ namespace UnityEngine {
 			MonoBehaviour[] behaviours = components.OfType<MonoBehaviour>().ToArray();
 			foreach (MonoBehaviour b in behaviours) if (!b.started) { b.started = true; b.Call("Start"); }
 			foreach (MonoBehaviour b in behaviours) b.Call("Update");
-			foreach (Rigidbody2D body in components.OfType<Rigidbody2D>()) body.transform.position = (Vector2)body.transform.position + body.velocity * deltaTime;
+			foreach (Rigidbody2D body in components.OfType<Rigidbody2D>()) body.transform.position = body.transform.position + body.velocity * deltaTime;
 			foreach (Coroutine c in waiting) if (!c.done && !(c.routine.Current is Coroutine other && !other.done)) c.done = !c.routine.MoveNext();
 		}
 
